@@ -1,0 +1,11 @@
+/*
+ * What the launch screen does once the server settings are in.
+ */
+public enum LOAD_RESPONSE
+{
+	_loading,
+	proceedNormal,
+	showUpdateNotes,
+	showUpdateRequirement,
+	waitingForInput
+}
