@@ -164,7 +164,7 @@ public class UI_Screen_Gameplay : UI_Screen_Thumbdrift_Base  {
 		if (_carQuote != null) _carQuote.destruct();
 		if (_carQuoteSource != null) _carQuoteSource.destruct();
 		
-		if(DTranslation.language == SystemLanguage.Afrikaans)
+		if(DTranslation.language == SystemLanguage.English)
 		{
 			DataTypes.Quote quote = GE_CopyDeck.randomCarQuote;	
 			
@@ -612,6 +612,9 @@ public class UI_Screen_Gameplay : UI_Screen_Thumbdrift_Base  {
 	public override void Update ()
 	{	
 		base.Update ();
+		
+		_quoteTimer += MGTime.deltaTime;
+		_particleCacheTimer += MGTime.deltaTime;
 		
 		if (_ammoParticleCache != null) {
 			if (_particleCacheTimer > 3.0f) { _ammoParticleCache.destruct(); }
