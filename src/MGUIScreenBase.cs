@@ -168,7 +168,8 @@ public class MGUIScreenBase : MGBaseObject
 	
 	/// <summary>
 	/// Calls each live interaction whose phase matches: the inside phase when the point is within
-	/// its collider, the outside phase otherwise. Returns whether any collider was hit.
+	/// its collider, the outside phase only for the interaction the touch went down on. Returns
+	/// whether any collider was hit.
 	/// </summary>
 	bool dispatch(int tID, Vector3 tPosition, MGUIInteraction.interactionPhase inside, MGUIInteraction.interactionPhase outside)
 	{
@@ -188,13 +189,22 @@ public class MGUIScreenBase : MGBaseObject
 			
 			Bounds b = uii.collider.bounds;
 			bool isIn = tPosition.x >= b.min.x && tPosition.x <= b.max.x && tPosition.y >= b.min.y && tPosition.y <= b.max.y;
+			bool owned = uii.touchID == tID;
 			MGUIInteraction.interactionPhase phase = isIn ? inside : outside;
 			hit |= isIn;
 			
-			if (uii.triggerPhase == MGUIInteraction.interactionPhase.all || uii.triggerPhase == phase)
+			if (isIn && inside == MGUIInteraction.interactionPhase.down)
+			{
+				uii.touchID = tID;
+			}
+			else if (inside == MGUIInteraction.interactionPhase.up)
+			{
+				uii.touchID = -1;
+			}
+			
+			if ((isIn || owned) && (uii.triggerPhase == MGUIInteraction.interactionPhase.all || uii.triggerPhase == phase))
 			{
 				uii.currentPhase = phase;
-				uii.touchID = tID;
 				uii.deltaTouchPosition = tPosition - uii.touchPosition;
 				uii.touchPosition = tPosition;
 				uii.methodCall(uii);

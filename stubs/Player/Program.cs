@@ -36,7 +36,7 @@ public static class Program
 		game.assets = assets;
 		game.vnum = "1.2.0";
 		game.buildNumber = 120;
-		game.updateNotes = new List<string> { "New track: City", "Smoother steering" };
+		game.updateNotes = new List<string>();
 
 		for (int i = 0; i < args.Length; i++)
 		{
