@@ -64,7 +64,11 @@ public class GameplayTests
 		GE_GameEngine engine = StartRun();
 		engine.activeCar.invincible = true;
 		Run.Tap(new Vector3(360, 300));
-		Run.Wait(21);
+		for (int i = 0; i < 300 && Run.text("COMPLETE!") == null; i++)
+		{
+			Run.Wait(0.1f);
+		}
+		Assert.True(engine.getPlayerDist() >= 4000);
 		Assert.NotNull(Run.text("MISSION 1"));
 		Assert.NotNull(Run.text("COMPLETE!"));
 		Assert.Equal(2, GE_GameSettings.getMissionNum());

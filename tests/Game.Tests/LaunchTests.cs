@@ -23,8 +23,7 @@ public class LaunchTests
 	public void EqualVersionOpensMainMenuWithServerSettings()
 	{
 		ToLaunch("1.2.0");
-		Run.Wait(2, true);
-		Assert.IsType<UI_Screen_MainMenu>(Run.screen);
+		Run.Until(() => Run.screen is UI_Screen_MainMenu);
 		Assert.Equal(12f, GE_GameSettings.timeTilMaxSpeed);
 		Assert.Equal(45f, typeof(GE_Main).GetField("_carDataInterval", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(GE_Main.instance));
 		Assert.Null(Run.text("GAME UPDATED!"));
@@ -34,10 +33,10 @@ public class LaunchTests
 	public void NewerBuildShowsUpdateNotesOnceWithReward()
 	{
 		ToLaunch("1.2.0", "1.1.0");
-		Run.Wait(2, true);
+		Run.Until(() => MGLocalStorage.getString("lastSavedLocalVersion", "") != "");
 		Run.Boot("1.2.0", false, true);
 		Run.Wait(2.1f);
-		Run.Wait(2, true);
+		Run.Until(() => Run.text("GAME UPDATED!") != null);
 		Assert.NotNull(Run.text("GAME UPDATED!"));
 		Assert.NotNull(Run.text("Faster cars"));
 		Assert.NotNull(Run.text("New track"));
@@ -48,7 +47,7 @@ public class LaunchTests
 		Assert.IsType<UI_Screen_MainMenu>(Run.screen);
 
 		ToLaunch("1.2.0", "1.2.0", true);
-		Run.Wait(2, true);
+		Run.Until(() => Run.screen is UI_Screen_MainMenu);
 		Assert.IsType<UI_Screen_MainMenu>(Run.screen);
 		Assert.Equal(GE_GameSettings.updateRewardCoins, GE_GameSettings.numCoins);
 	}
@@ -57,7 +56,7 @@ public class LaunchTests
 	public void NewerServerShowsReminderThatOpensStoreAndBackGoesOn()
 	{
 		ToLaunch("1.3.0");
-		Run.Wait(2, true);
+		Run.Until(() => Run.text("UPDATE AVAILABLE") != null);
 		Assert.NotNull(Run.text("UPDATE AVAILABLE"));
 		Run.Tap(Run.at(GameObject_("gBtnplayBase")));
 		Assert.Contains("OpenURL: https://play.google.com/store/apps/details", Run.output.ToString());
@@ -73,7 +72,7 @@ public class LaunchTests
 		ToLaunch("1.2.0", serverHost: "http://127.0.0.1:1");
 		Run.Wait(4, true);
 		Assert.IsType<UI_Screen_Launch>(Run.screen);
-		Run.Wait(2.5f, true);
+		Run.Until(() => Run.screen is UI_Screen_MainMenu);
 		Assert.IsType<UI_Screen_MainMenu>(Run.screen);
 		Assert.Contains("could not load vnum", Run.output.ToString());
 	}
@@ -86,7 +85,7 @@ public class LaunchTests
 		MGServerData.omitKeysFromLocalStorage.Clear();
 		MGServerData.omitKeysFromLocalStorage.Add("updateNotes");
 		MGServerData.instance.loadData("http://settings.example/");
-		Run.Wait(1, true);
+		Run.Until(() => MGLocalStorage.getString("server_shareTextString", "") != "");
 		Assert.Equal("x", MGServerData.instance.getString("shareTextString", "d", false));
 		Run.settings = "{}";
 		Run.Boot(keepPrefs: true);

@@ -72,6 +72,12 @@ static class Run
 		for (int i = 0; i < seconds * 30; i++) { Frame(); if (realTime) { Thread.Sleep(10); } }
 	}
 
+	/// <summary>Runs frames in real time until the condition holds, for at most ten seconds.</summary>
+	public static void Until(Func<bool> condition)
+	{
+		for (int i = 0; i < 1000 && !condition(); i++) { Frame(); Thread.Sleep(10); }
+	}
+
 	public static MGUIScreenBase screen { get { return MGMenuSystem.instance.getCurrentScreen(); } }
 
 	public static Text text(string s)
