@@ -96,7 +96,8 @@ public static class Program
 			if (hasText || hasSprite || (bc != null && bc.enabled))
 			{
 				Vector3 sp = menu.uiCam.WorldToScreenPoint(g.transform.position);
-				Console.WriteLine(string.Format("  {0}{1} at {2:0} {3:0}{4}", g.name, hasText ? " \"" + text.text + "\"" : string.Empty, sp.x, sp.y, bc != null && bc.enabled ? " [tap]" : string.Empty));
+				string colour = hasText ? string.Format(" #{0:X2}{1:X2}{2:X2}", (int)(text.color.r * 255), (int)(text.color.g * 255), (int)(text.color.b * 255)) : string.Empty;
+				Console.WriteLine(string.Format("  {0}{1}{5} at {2:0} {3:0}{4}", g.name, hasText ? " \"" + text.text + "\"" : string.Empty, sp.x, sp.y, bc != null && bc.enabled ? " [tap]" : string.Empty, colour));
 			}
 		}
 	}
