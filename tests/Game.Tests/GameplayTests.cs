@@ -112,7 +112,7 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void BackKeyPausesAndResumes()
+	public void BackKeyAndFocusLossPause()
 	{
 		GE_GameEngine engine = StartRun();
 		Run.Tap(new Vector3(360, 300));
@@ -123,6 +123,10 @@ public class GameplayTests
 		Assert.Equal(distance, engine.getPlayerDist());
 		Run.Key(KeyCode.Escape);
 		Assert.Equal(GE_GameEngine.eEngineMode.game, engine.engineMode);
+
+		PlayerLoop.Broadcast("OnApplicationFocus", false);
+		PlayerLoop.Broadcast("OnApplicationFocus", true);
+		Assert.Equal(GE_GameEngine.eEngineMode.paused, engine.engineMode);
 	}
 
 	[Fact]
