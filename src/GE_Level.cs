@@ -31,7 +31,7 @@ public class GE_Level : MGBaseObject
 			GameObject sign = new GameObject("roadSign");
 			sign.transform.SetParent(transform, false);
 			sign.AddComponent<GE_Billboard>();
-			sign.transform.localPosition = new Vector3(roadHalfWidth + 50, 0, (i + 1) * pieceSpacing);
+			placePiece(sign.transform, (i + 1) * pieceSpacing);
 			
 			_piecePool.Add(sign.transform);
 		}
@@ -51,9 +51,16 @@ public class GE_Level : MGBaseObject
 		{
 			if (piece.localPosition.z < inDistance - pieceSpacing)
 			{
-				float z = piece.localPosition.z + pieceSpacing * _piecePool.Count;
-				piece.localPosition = new Vector3(roadCenter(z) + roadHalfWidth + 50, 0, z);
+				placePiece(piece, piece.localPosition.z + pieceSpacing * _piecePool.Count);
 			}
 		}
+	}
+	
+	/// <summary>
+	/// Stands a sign beside the road at a distance along it.
+	/// </summary>
+	void placePiece(Transform inPiece, float inDistance)
+	{
+		inPiece.localPosition = new Vector3(roadCenter(inDistance) + roadHalfWidth + 50, 0, inDistance);
 	}
 }

@@ -19,8 +19,7 @@ public class UI_Screen_MainMenu : UI_Screen_Thumbdrift_Base
 		
 		MGButton daily = createSprite<MGButton>("gBtnMedWhite");
 		daily.InitButton(typeof(UI_Screen_DailyRewards), string.Empty, 0);
-		daily.label = createText("DAILY REWARDS", 36);
-		daily.label.transform.SetParent(daily.transform, false);
+		addButtonLabel(daily, "DAILY REWARDS");
 		daily.y = -100;
 		
 		MGButton cars = createLabeledButtonSprite("CARS", "gBtnMedWhite", handleCars, string.Empty, 0);

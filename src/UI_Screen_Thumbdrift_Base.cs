@@ -83,13 +83,20 @@ public class UI_Screen_Thumbdrift_Base : MGUIScreenBase
 	protected MGButton createLabeledButtonSprite(string inLabel, string inName, Action<MGUIInteraction> inHandler, string stringVal, int intVal, float bcExpand = 1f)
 	{
 		MGButton btn = createButtonSprite(inName, inHandler, stringVal, intVal, bcExpand);
+		addButtonLabel(btn, inLabel);
 		
+		return btn;
+	}
+	
+	/// <summary>
+	/// Puts a text label on the button, in front of it.
+	/// </summary>
+	protected void addButtonLabel(MGButton btn, string inLabel)
+	{
 		btn.label = createText(inLabel, MGTextField.hAlign.center, MGTextField.vAlign.center, null, null, 36);
 		btn.label.transform.SetParent(btn.transform, false);
 		btn.label.s = 1f / btn.s;
 		btn.label.lz = -5;
-		
-		return btn;
 	}
 	
 	/// <summary>

@@ -9,7 +9,7 @@ public class ControlsTests
 		MGReplaySystem.DiscardRecording();
 		Run.Boot();
 		Run.Tap("COAST 0m");
-		Transform btn = LaunchTests.GameObject_("gIconReplaykit");
+		Transform btn = Run.obj("gIconReplaykit");
 		Vector3 p = Run.at(btn);
 		Run.Touch(p, true, true, false);
 		Assert.True(btn.GetComponent<MGButton>().Pressed);

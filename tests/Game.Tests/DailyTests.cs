@@ -34,7 +34,7 @@ public class DailyTests
 		Run.Tap("DAILY REWARDS");
 		Assert.IsType<UI_Screen_DailyRewards>(Run.screen);
 		Assert.Null(Run.text("COOL! ONWARD!"));
-		Run.Tap(Run.at(LaunchTests.GameObject_("gBtnBack")));
+		Run.Tap(Run.at(Run.obj("gBtnBack")));
 		Assert.IsType<UI_Screen_MainMenu>(Run.screen);
 	}
 

@@ -42,7 +42,7 @@ public class LaunchTests
 		Assert.NotNull(Run.text("New track"));
 		Assert.NotNull(Run.text("Version 1.2.0"));
 		Assert.Equal(GE_GameSettings.updateRewardCoins, GE_GameSettings.numCoins);
-		Run.Tap(Run.at(GameObject_("gBtnplayBase")));
+		Run.Tap(Run.at(Run.obj("gBtnplayBase")));
 		Run.Wait(1);
 		Assert.IsType<UI_Screen_MainMenu>(Run.screen);
 
@@ -58,7 +58,7 @@ public class LaunchTests
 		ToLaunch("1.3.0");
 		Run.Until(() => Run.text("UPDATE AVAILABLE") != null);
 		Assert.NotNull(Run.text("UPDATE AVAILABLE"));
-		Run.Tap(Run.at(GameObject_("gBtnplayBase")));
+		Run.Tap(Run.at(Run.obj("gBtnplayBase")));
 		Assert.Contains("OpenURL: https://play.google.com/store/apps/details", Run.output.ToString());
 		Assert.IsType<UI_Screen_Launch>(Run.screen);
 		Run.Key(KeyCode.Escape);
@@ -104,10 +104,5 @@ public class LaunchTests
 	public void VersionsCompareByNumberPartByPart(string a, string b, bool strict, bool expected)
 	{
 		Assert.Equal(expected, MGServerData.IsVersionNewerOrEqual(a, b, strict));
-	}
-
-	internal static Transform GameObject_(string name)
-	{
-		return PlayerLoop.Objects().Find(g => g.name == name).transform;
 	}
 }

@@ -90,6 +90,8 @@ static class Run
 		return null;
 	}
 
+	public static Transform obj(string name) { return PlayerLoop.Objects().Find(g => g.name == name).transform; }
+
 	public static Vector3 at(Component c) { return MGMenuSystem.instance.uiCam.WorldToScreenPoint(c.transform.position); }
 
 	public static void Touch(Vector3 p, bool down, bool held, bool up) { Input.SetMouse(p, down, held, up); Frame(); }
