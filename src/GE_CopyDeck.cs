@@ -37,7 +37,7 @@ public static class GE_CopyDeck
 	
 	static DataTypes.Quote[] _carQuotes =
 	{
-		new DataTypes.Quote("Drive it like you stole it.", string.Empty),
+		new DataTypes.Quote("Drive it like you stole it.", "Drivers' saying"),
 		new DataTypes.Quote("Slow is smooth, smooth is fast.", "Racing saying")
 	};
 	

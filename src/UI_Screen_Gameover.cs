@@ -40,7 +40,8 @@ public class UI_Screen_Gameover : UI_Screen_Thumbdrift_Base
 	
 	void handleReplay(MGUIInteraction uii)
 	{
-		GE_Main.instance.startLevel(GE_Main.instance.currentLevel);
+		MGMenuSystem.instance.openUIScreen<UI_Screen_Gameplay>();
+		GE_Main.instance.setIntro();
 	}
 	
 	void handleHome(MGUIInteraction uii)

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class GameplayTests
@@ -130,11 +131,24 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void ShareThenTapReturnsToGameover()
+	public void ReplayShowsQuoteAndRestartsThenShareAndHome()
 	{
 		GE_GameEngine engine = StartRun();
 		Run.Tap(new Vector3(360, 300));
+		Run.Wait(2);
 		Crash(engine);
+		Run.Tap("REPLAY");
+		Assert.IsType<UI_Screen_Gameplay>(Run.screen);
+		Assert.NotNull(Run.text("MISSION 1"));
+		Assert.Contains(PlayerLoop.Objects(), g => g.GetComponent<Text>()?.text.StartsWith("\"") == true);
+		Run.Tap(new Vector3(360, 300));
+		Assert.Null(Run.text("MISSION 1"));
+		Assert.DoesNotContain(PlayerLoop.Objects(), g => g.GetComponent<Text>()?.text.StartsWith("\"") == true);
+		Assert.NotNull(Run.text("0"));
+		Run.Wait(1);
+		Crash(engine);
+		Assert.NotNull(Run.text("DISTANCE " + Mathf.RoundToInt(engine.getPlayerDist() / 10f) + "m"));
+		Assert.True(engine.getPlayerDist() < 1000);
 		Run.Tap("SHARE");
 		Assert.IsType<UI_Screen_DidShare>(Run.screen);
 		Run.Tap(new Vector3(360, 640));
