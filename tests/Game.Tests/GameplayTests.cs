@@ -138,12 +138,13 @@ public class GameplayTests
 		Run.Wait(2);
 		Crash(engine);
 		Run.Tap("REPLAY");
+		System.Predicate<GameObject> isQuote = g => g.GetComponent<Text>()?.text.StartsWith("\"") == true;
 		Assert.IsType<UI_Screen_Gameplay>(Run.screen);
 		Assert.NotNull(Run.text("MISSION 1"));
-		Assert.Contains(PlayerLoop.Objects(), g => g.GetComponent<Text>()?.text.StartsWith("\"") == true);
+		Assert.Contains(PlayerLoop.Objects(), isQuote);
 		Run.Tap(new Vector3(360, 300));
 		Assert.Null(Run.text("MISSION 1"));
-		Assert.DoesNotContain(PlayerLoop.Objects(), g => g.GetComponent<Text>()?.text.StartsWith("\"") == true);
+		Assert.DoesNotContain(PlayerLoop.Objects(), isQuote);
 		Assert.NotNull(Run.text("0"));
 		Run.Wait(1);
 		Crash(engine);
