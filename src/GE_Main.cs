@@ -126,7 +126,7 @@ public class GE_Main : MGCoreSystem
 
 		if (Screen.currentResolution.width >= 720)
 		{
-            if (Screen.currentResolution.height >= 1280 && SystemInfo.graphicsMemorySize > 256)
+            if (Screen.currentResolution.height >= 1280 && SystemInfo.graphicsMemorySize > 512)
             {
                 GE_GameSettings.AutoSwitchPerformance(0);
             }
@@ -267,7 +267,7 @@ public class GE_Main : MGCoreSystem
 	
 	public int getLoadedSeconds()
 	{
-		return (System.DateTime.Now - _loadStart).Seconds;
+		return (int)(System.DateTime.Now - _loadStart).TotalSeconds;
 	}
 	
 	bool _isOnline = false;
@@ -527,7 +527,7 @@ public class GE_Main : MGCoreSystem
 					
 					foreach (KeyValuePair<string, int> pEntry in _carDataTable)
 					{
-						tOut += "[\"" + pEntry.Key + "\"," + pEntry.Value + "]";
+						tOut += (tOut.Length > 1 ? "," : string.Empty) + "[\"" + pEntry.Key + "\"," + pEntry.Value + "]";
 					}
 					
 					tOut += "]";

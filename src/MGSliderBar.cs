@@ -117,7 +117,7 @@ public class MGSliderBar:MGBaseObject
 		{
 			if (sliderLabel != null && sliderLabel.w > sliderBase.w)
 			{
-				return (sliderLabel.x + sliderLabel.w2) - (sliderBase.x + sliderBase.w2);
+				return (sliderLabel.x + sliderLabel.w2) - (sliderBase.x - sliderBase.w2);
 			}
 			else
 			{

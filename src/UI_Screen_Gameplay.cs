@@ -264,6 +264,7 @@ public class UI_Screen_Gameplay : UI_Screen_Thumbdrift_Base  {
 	void generateReplayKit()
 	{
 		if (MGReplaySystem.isAvailable && GE_Main.instance.currentLevel != Data.Tracks.tutorial) {
+			if (btnShareVid != null) { btnShareVid.destruct(); }
 			btnShareVid = createButtonSprite(MGReplaySystem.IsRecording() ? "gIconReplaykitOn" : "gIconReplaykit", this.handleStartReplayRecord, string.Empty, -1, 1.25f);
 			btnShareVid.s = MGDeviceData.isTablet ? 1.0f : 0.75f;
 			btnShareVid.x = rightBorder - (btnShareVid.w2 * 1.25f);
@@ -481,12 +482,12 @@ public class UI_Screen_Gameplay : UI_Screen_Thumbdrift_Base  {
 		{
 			if(GE_Main.instance.currentLevel == Data.Tracks.tutorial)
 			{
+				GE_Analytics.QuitTutorial(GE_GameEngine.instance.totalLevelSeconds);
 				GE_GameEngine.instance.ExitToMenu(null);
 			}
 			else
 			{
 				GE_GameEngine.instance.pauseGame(null);
-				GE_Analytics.QuitTutorial(GE_GameEngine.instance.totalLevelSeconds);
 			}
 		}
 	}
@@ -683,6 +684,8 @@ public class UI_Screen_Gameplay : UI_Screen_Thumbdrift_Base  {
 				_distanceBonusItems.Clear();
 			}
 		}
+		
+		shouldDestructNotifs = false;
 		
 		if(_missionPassedItems.Count > 0)
 		{

@@ -93,6 +93,9 @@ public class ControlsTests
 		Assert.Equal("Side: 10.00", slider.sliderLabel.currentString);
 		Assert.Equal(0f, slider.change(slider.sliderBase.transform.position - new Vector3(500, 0)), 3);
 		Assert.Equal("Side: west", slider.sliderLabel.currentString);
+		slider.sliderLabel.x = slider.sliderBase.x - slider.sliderBase.w2 + slider.sliderLabel.w2;
+		Assert.True(slider.sliderLabel.w > slider.sliderBase.w);
+		Assert.Equal(slider.sliderLabel.w, slider.w, 3);
 	}
 
 	[Fact]

@@ -70,11 +70,13 @@ public class LaunchTests
 	public void ServerDownFallsBackAfterFiveSeconds()
 	{
 		ToLaunch("1.2.0", serverHost: "http://127.0.0.1:1");
+		typeof(GE_Main).GetField("_loadStart", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(GE_Main.instance, System.DateTime.Now.AddMinutes(-2));
 		Run.Wait(4, true);
 		Assert.IsType<UI_Screen_Launch>(Run.screen);
 		Run.Until(() => Run.screen is UI_Screen_MainMenu);
 		Assert.IsType<UI_Screen_MainMenu>(Run.screen);
 		Assert.Contains("could not load vnum", Run.output.ToString());
+		Assert.Contains("Analytics MainStart: 12", Run.output.ToString());
 	}
 
 	[Fact]

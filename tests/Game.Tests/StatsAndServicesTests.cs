@@ -16,7 +16,7 @@ public class StatsAndServicesTests
 		GE_Main.instance.addCarStatsData("coupe", 80);
 		Run.Until(() => Run.stats.Count > 0);
 		Run.Wait(1, true);
-		Assert.Equal(new[] { "[[\"hatch\",120][\"coupe\",80]]" }, Run.stats.ToArray());
+		Assert.Equal(new[] { "[[\"hatch\",120],[\"coupe\",80]]" }, Run.stats.ToArray());
 		Assert.Equal("", MGLocalStorage.getString("carData", "x"));
 		Assert.Contains("posted car data", Run.output.ToString());
 	}
