@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Direct = UnityEngine.Input;
 using UnityEngine.UI;
 #if MG_REPLAY_KIT
 using SGCoreNative;
@@ -858,7 +857,7 @@ public class UI_Screen_Gameplay : UI_Screen_Thumbdrift_Base  {
 				}
 			}
 			 
-			if(Direct.GetKeyDown(KeyCode.M))
+			if(Input.GetKeyDown(KeyCode.M))
 			{
 				showMissionPassed(GE_GameSettings.getCurrentMission());
 			}
