@@ -61,7 +61,7 @@ public class GE_Main : MGCoreSystem
 	
 	Dictionary<string, int> _carDataTable = new Dictionary<string, int>();
 	float _carDataInterval = 2f;
-	bool _postCaraData = true;
+	bool _postCarData = true;
 	float _carDataTimer;
 	bool _postInProgress = false;
 	
@@ -257,7 +257,7 @@ public class GE_Main : MGCoreSystem
 	public void setCarDataInterval(int inVal)
 	{
 		_carDataInterval = inVal;
-		_postCaraData = _carDataInterval > 0f;
+		_postCarData = _carDataInterval > 0f;
 	}
 	
 	public static GE_Main instance
@@ -515,7 +515,7 @@ public class GE_Main : MGCoreSystem
 		{
 			if (_engine == null || MGMenuSystem.instance.getCurrentScreen().GetType() == typeof(UI_Screen_Gameover))
 			{
-				if (_postCaraData && _carDataTable.Count > 0)
+				if (_postCarData && _carDataTable.Count > 0)
 				{
 					_postInProgress = true;
 					
