@@ -10,8 +10,7 @@ public class GE_Billboard : MonoBehaviour
 		// Skips the frame while the engine instance or its camera is missing.
 		if (GE_GameEngine.instance != null && GE_GameEngine.instance.gameCamera != null)
 		{
-			Vector3 localEulerAngles = new Vector3(0f, GE_GameEngine.instance.gameCamera.transform.localEulerAngles.y, 0f);
-			base.transform.localEulerAngles = localEulerAngles;
+			transform.localEulerAngles = new Vector3(0f, GE_GameEngine.instance.gameCamera.transform.localEulerAngles.y, 0f);
 		}
 	}
 }
