@@ -346,7 +346,7 @@ public class UI_Screen_Launch : UI_Screen_Thumbdrift_Base
 			
 			// Notes are separated by '/'. An empty value still splits into one empty entry, which
 			// is appended as a blank note. Entries are added to any already in the list.
-			string[] newBulletins = bulletins.Split(new char[] { '/' });
+			string[] newBulletins = bulletins.Split('/');
 			foreach(string bulletin in newBulletins)
 			{ GE_Main.instance.updateNotes.Add(bulletin); }
 			
@@ -366,7 +366,7 @@ public class UI_Screen_Launch : UI_Screen_Thumbdrift_Base
 			GE_Main.instance.setCarDataInterval(	MGServerData.instance.getInt("carDataFrequency", 0, true));
 			
 			// Only the exact lowercase string "true" enables ads; "True" or "1" turn them off.
-			GE_GameSettings.useAds = 				MGServerData.instance.getString("showAds", "true", true) == "true" ? true : false;
+			GE_GameSettings.useAds = 				MGServerData.instance.getString("showAds", "true", true) == "true";
 			
 			// ADS
 			GE_GameSettings.minimumDistanceToShowAd = MGServerData.instance.getFloat("adMinDistance", GE_GameSettings.minimumDistanceToShowAd, true);
