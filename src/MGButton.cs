@@ -225,9 +225,9 @@ public class MGButton : MGBaseObject
 			// 0 and strength, so a strength of 0.8 scales the colour between 0 and 0.8.
 			_pulseSin += _pulseSinF;
 			
-			float _pulseSinAdj = (Mathf.Sin(_pulseSin) + 1) / 2 * _pulseSinA;
+			float pulseSinAdj = (Mathf.Sin(_pulseSin) + 1) / 2 * _pulseSinA;
 			
-			MGMeshUtil.setMeshColor(_pulseGlowLayer, _pulseColor * _pulseSinAdj);
+			MGMeshUtil.setMeshColor(_pulseGlowLayer, _pulseColor * pulseSinAdj);
 		}
 	}
 }

@@ -204,9 +204,9 @@ public class UI_Screen_Gameplay : UI_Screen_Thumbdrift_Base  {
 		}
 		else
 		{
-			Shadow _shadow = _distance.gameObject.AddComponent<Shadow>();
-			_shadow.effectColor = new Color(0.0f, 0.0f, 0.0f, 0.5f);
-			_shadow.effectDistance = new Vector2(2.5f, -4f);
+			Shadow shadow = _distance.gameObject.AddComponent<Shadow>();
+			shadow.effectColor = new Color(0.0f, 0.0f, 0.0f, 0.5f);
+			shadow.effectDistance = new Vector2(2.5f, -4f);
 		}
 		
 		MGBaseObject coinIcon = createSprite("gCoinIcon");
@@ -218,9 +218,9 @@ public class UI_Screen_Gameplay : UI_Screen_Thumbdrift_Base  {
 		_coins.x = coinIcon.x - coinIcon.w2 - 14f;
 		_coins.y = coinIcon.y;
 		
-		Shadow _coinsShadow = _coins.gameObject.AddComponent<Shadow>();
-		_coinsShadow.effectColor = new Color(0.0f, 0.0f, 0.0f, 0.5f);
-		_coinsShadow.effectDistance = new Vector2(2.5f, -4f);
+		Shadow coinsShadow = _coins.gameObject.AddComponent<Shadow>();
+		coinsShadow.effectColor = new Color(0.0f, 0.0f, 0.0f, 0.5f);
+		coinsShadow.effectDistance = new Vector2(2.5f, -4f);
 		
 		_comboDisplay = createText("+123456789", MGTextField.hAlign.right, MGTextField.vAlign.center, GE_Assets.instance.color_UI_gold, GE_Assets.instance.comboFont, 64);
 		_comboDisplay.x = rightBorder + 1000.0f;
@@ -264,7 +264,7 @@ public class UI_Screen_Gameplay : UI_Screen_Thumbdrift_Base  {
 	{
 		if (MGReplaySystem.isAvailable && GE_Main.instance.currentLevel != Data.Tracks.tutorial) {
 			if (btnShareVid != null) { btnShareVid.destruct(); }
-			btnShareVid = createButtonSprite(MGReplaySystem.IsRecording() ? "gIconReplaykitOn" : "gIconReplaykit", this.handleStartReplayRecord, string.Empty, -1, 1.25f);
+			btnShareVid = createButtonSprite(MGReplaySystem.IsRecording() ? "gIconReplaykitOn" : "gIconReplaykit", handleStartReplayRecord, string.Empty, -1, 1.25f);
 			btnShareVid.s = MGDeviceData.isTablet ? 1.0f : 0.75f;
 			btnShareVid.x = rightBorder - (btnShareVid.w2 * 1.25f);
 			btnShareVid.y = bottomBorder + (btnShareVid.h2 * 1.25f);
@@ -286,19 +286,19 @@ public class UI_Screen_Gameplay : UI_Screen_Thumbdrift_Base  {
 		var t = uii.parentObj.transform;
 		var eulerAngles = t.localEulerAngles;
 		var scale = t.localScale;
-		var _animationRate = 55.0f;
-		var _animationTime = 0.5f;
+		var animationRate = 55.0f;
+		var animationTime = 0.5f;
 
-		while (_animationTime > 0.0f) {
-			var sineCurve = Mathf.Sin(_animationRate);
+		while (animationTime > 0.0f) {
+			var sineCurve = Mathf.Sin(animationRate);
 			scale.x = 0.75f + Mathf.Clamp01(sineCurve) * 0.6f;
 			scale.y = 0.75f + Mathf.Clamp01(sineCurve) * 0.6f;
 			t.localScale = scale;
-			_animationRate += 12.5f * MGTime.deltaTime;
-			_animationTime -= Time.deltaTime;
+			animationRate += 12.5f * MGTime.deltaTime;
+			animationTime -= Time.deltaTime;
 			yield return new WaitForEndOfFrame();
 			if (scale.x > 0.75f) {
-				eulerAngles.z = Mathf.Sin((_animationRate) * 4.0f) * 10.0f;
+				eulerAngles.z = Mathf.Sin((animationRate) * 4.0f) * 10.0f;
 				t.localEulerAngles = eulerAngles;
 			} else {
 				eulerAngles.z = 0.0f;
@@ -434,12 +434,12 @@ public class UI_Screen_Gameplay : UI_Screen_Thumbdrift_Base  {
 	{
 		if(_mphDisplay == null)
 		{
-			_mphDisplay = createText(string.Empty + Mathf.Round(inMPH).ToString(), MGTextField.hAlign.center, MGTextField.vAlign.center, Color.white, GE_Assets.instance.englishFont, 32);
+			_mphDisplay = createText(Mathf.Round(inMPH).ToString(), MGTextField.hAlign.center, MGTextField.vAlign.center, Color.white, GE_Assets.instance.englishFont, 32);
 			_mphDisplay.y = topBorder - _mphDisplay.h2 - 10f;
 		}
 		else
 		{
-			_mphDisplay.setString(string.Empty + Mathf.Round(inMPH).ToString());
+			_mphDisplay.setString(Mathf.Round(inMPH).ToString());
 		}
 	}
 	
@@ -827,17 +827,17 @@ public class UI_Screen_Gameplay : UI_Screen_Thumbdrift_Base  {
 				
 				_newRecordTimer = 3.0f;
 				
-				MGBaseObject _newRecordBackground = createSprite("gNewRecordBG");
-				_newRecordBackground.transform.parent = _newRecord.transform;
-				_newRecordBackground.s = 0.75f;
-				_newRecordBackground.LPZ();
-				_newRecordBackground.y -= 7.5f;
-				_newRecordBackground.z += 50.0f;
-				_newRecordBackground.framerate = 1.0f;
-				_newRecordBackground.loopAnimation = true;
+				MGBaseObject newRecordBackground = createSprite("gNewRecordBG");
+				newRecordBackground.transform.parent = _newRecord.transform;
+				newRecordBackground.s = 0.75f;
+				newRecordBackground.LPZ();
+				newRecordBackground.y -= 7.5f;
+				newRecordBackground.z += 50.0f;
+				newRecordBackground.framerate = 1.0f;
+				newRecordBackground.loopAnimation = true;
 				
 				_displayedNewRecord = true;
-				ScaleTextFitObject(_newRecord, _newRecordBackground, 0.9f, 0.4f);
+				ScaleTextFitObject(_newRecord, newRecordBackground, 0.9f, 0.4f);
 			}
 			
 			if(_newRecord != null)
